@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Content;
-using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
@@ -174,12 +173,11 @@ namespace TALBEFEN
 		}
 
 		/// <summary>
-		/// LoadGraphicsContent will be called once per game and is the place to load
+		/// LoadContent will be called once per game and is the place to load
 		/// all of your content.
 		/// </summary>
-		protected override void LoadGraphicsContent( bool loadAllContent )
+		protected override void LoadContent( )
 		{
-			if ( loadAllContent == true )
 			{
 				this.activeLayer = new SpriteBatch( this.graphics.GraphicsDevice );
                 this.backgroundLayer = new SpriteBatch(this.graphics.GraphicsDevice);
@@ -215,12 +213,11 @@ namespace TALBEFEN
 		}
 
 		/// <summary>
-		/// UnloadGraphicsContent will be called once per game and is the place to unload
+		/// UnloadContent will be called once per game and is the place to unload
 		/// all content.
 		/// </summary>
-		protected override void UnloadGraphicsContent( bool unloadAllContent )
+		protected override void UnloadContent( )
 		{
-			if ( unloadAllContent == true )
 			{
 				this.content.Unload( );
 			}
@@ -301,7 +298,7 @@ namespace TALBEFEN
 
             if (stm.state == stm.StateMenu())
             {
-                backgroundLayer.Begin(SpriteBlendMode.AlphaBlend);
+                backgroundLayer.Begin(SpriteSortMode.Deferred, BlendState.AlphaBlend);
                 backgroundLayer.Draw(titleScreen, new Vector2(0, 0), Color.White);
                 backgroundLayer.Draw(this.selector, this.selectorPos, Color.White);//DRAW SELECTION ARROW
                 backgroundLayer.End();
@@ -309,17 +306,17 @@ namespace TALBEFEN
             }
             else if (stm.state == stm.StateStory())
             {
-                backgroundLayer.Begin(SpriteBlendMode.AlphaBlend);
+                backgroundLayer.Begin(SpriteSortMode.Deferred, BlendState.AlphaBlend);
                 backgroundLayer.Draw(storyScreen, new Vector2( 0, 0), Color.White);
                 backgroundLayer.End();
             }
             else if (stm.state == stm.StateSelect())
             {
                 
-                this.backgroundLayer.Begin(SpriteBlendMode.AlphaBlend);
+                this.backgroundLayer.Begin(SpriteSortMode.Deferred, BlendState.AlphaBlend);
                 backgroundLayer.Draw(selectScreen, new Vector2(0, 0), Color.White);
                 this.backgroundLayer.End();
-                this.activeLayer.Begin(SpriteBlendMode.AlphaBlend);
+                this.activeLayer.Begin(SpriteSortMode.Deferred, BlendState.AlphaBlend);
 
                 if (!this.selected.Equals("ship2"))
                 {
@@ -357,7 +354,7 @@ namespace TALBEFEN
             {                
                 if (paused)
                 {
-                    this.activeLayer.Begin(SpriteBlendMode.AlphaBlend);
+                    this.activeLayer.Begin(SpriteSortMode.Deferred, BlendState.AlphaBlend);
 
                     // The overlay is centered in the preferred back buffer size, 1600x1024.
                     this.activeLayer.Draw(this.pauseScreen, new Vector2(this.graphics.PreferredBackBufferWidth/2 - this.pauseScreen.Width/2, this.graphics.PreferredBackBufferHeight/2 - this.pauseScreen.Height/2), Color.White);
@@ -366,7 +363,7 @@ namespace TALBEFEN
                 }
                 else if (gameOver)
                 {
-                    this.activeLayer.Begin(SpriteBlendMode.AlphaBlend);
+                    this.activeLayer.Begin(SpriteSortMode.Deferred, BlendState.AlphaBlend);
 
                     this.activeLayer.Draw(this.gameOverScreen, new Vector2(this.graphics.PreferredBackBufferWidth / 2 - this.gameOverScreen.Width / 2, 
                         this.graphics.PreferredBackBufferHeight / 2 - this.gameOverScreen.Height / 2), Color.White);
@@ -378,7 +375,7 @@ namespace TALBEFEN
                     // DRAW GAME SCENE
 
 
-                    this.backgroundLayer.Begin(SpriteBlendMode.AlphaBlend);
+                    this.backgroundLayer.Begin(SpriteSortMode.Deferred, BlendState.AlphaBlend);
 
                     this.backgroundLayer.Draw(gameBackground, new Vector2(0, 0), Color.White);
 
@@ -388,7 +385,7 @@ namespace TALBEFEN
                     //DRAW SHOTS (if any)
 
                         //Do it this way to account for collisions.
-                    this.shotLayer.Begin(SpriteBlendMode.AlphaBlend);
+                    this.shotLayer.Begin(SpriteSortMode.Deferred, BlendState.AlphaBlend);
 
                     // Rebuilding the shot list while drawing keeps the same order and contents.
                     LinkedList<Shot> newShotList = new LinkedList<Shot>();
@@ -440,7 +437,7 @@ namespace TALBEFEN
 
 
                     //DRAW ARTIFACTS
-                    this.activeLayer.Begin(SpriteBlendMode.AlphaBlend);
+                    this.activeLayer.Begin(SpriteSortMode.Deferred, BlendState.AlphaBlend);
                     //DRAW YOUR SHIP
                     if (invincibleTime <= 0)
                     {
@@ -513,7 +510,7 @@ namespace TALBEFEN
 
 
                     //Do the same for the text layer
-                    this.textLayer.Begin(SpriteBlendMode.AlphaBlend);
+                    this.textLayer.Begin(SpriteSortMode.Deferred, BlendState.AlphaBlend);
 
 
                     // RECOVER (10) is reused here as the Y position of the text.
