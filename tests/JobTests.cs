@@ -112,6 +112,7 @@ namespace TALBEFEN.Tests
         {
             using var g = new GameDriver();
             g.StartGame();
+            g.Virii.Clear();
             var ship = g.Ship;
             var start = ship.pos;
             Assert.Equal(new Vector2(725, 437), start); // the centre of the field less its margin
