@@ -17,14 +17,6 @@ namespace TALBEFEN.Tests
 
         static int LitPixels(GameDriver g, Rectangle area) => g.Screen(area).Count(c => c.R > 200 && c.G > 200 && c.B > 200);
 
-        /// <summary>Readies a shot: out of invincibility, reloaded, no virus in the way.</summary>
-        static void ClearField(GameDriver g)
-        {
-            g.Set("invincibleTime", 0);
-            g.Set("reload", 1f);
-            g.Virii.Clear();
-        }
-
         static Virus StillVirus(GameDriver g, float x, float y)
         {
             var virus = g.Virii.First.Value;
@@ -158,7 +150,8 @@ namespace TALBEFEN.Tests
         {
             using var g = new GameDriver();
             g.StartGame();
-            ClearField(g);
+            g.Set("invincibleTime", 0); // out of invincibility, no virus in the way
+            g.Virii.Clear();
             foreach (var (weapon, speed, damage, cue) in new[] { (0, 20f, 1f, "zap"), (1, 30f, 1f, "zap2"), (2, 20f, 2.5f, "zap3") })
             {
                 g.Ship.weaponType = weapon;
