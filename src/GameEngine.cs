@@ -287,6 +287,7 @@ namespace TALBEFEN
                 this.Exit();
             }
 
+            this.audioEngine.Update();
 			base.Update( gameTime );
 		}
 
@@ -877,10 +878,8 @@ namespace TALBEFEN
                         {
                             if (this.ship.speed > 0)
                             {
-                                // Braking takes three times the friction each frame. Speed is only
-                                // checked to be above zero beforehand, so it can end slightly
-                                // negative.
-                                this.ship.speed -= ship.friction * 3.0f;
+                                // Braking takes three times the friction each frame, down to zero.
+                                this.ship.speed = Math.Max(0.0f, this.ship.speed - ship.friction * 3.0f);
                             }
                         }
                         if (key == Keys.Left)
@@ -922,7 +921,7 @@ namespace TALBEFEN
 
             if (this.ship.speed > 0)
             {
-                this.ship.speed -= this.ship.friction;
+                this.ship.speed = Math.Max(0.0f, this.ship.speed - this.ship.friction);
             }
 
             // Position moves by last frame's velocity before it is recomputed. Velocity lags speed

@@ -53,6 +53,10 @@ namespace TALBEFEN.Tests
                 Assert.Equal("select", g.Get<Cue>("selectCue").Name);
                 Assert.True(g.Get<Cue>("selectCue").IsPlaying);
             }
+            var played = System.Diagnostics.Stopwatch.StartNew();
+            while (played.ElapsedMilliseconds < 500) // the cue lasts 0.1 s
+                g.Frames(1);
+            Assert.True(g.Get<Cue>("selectCue").IsStopped); // the audio engine released it
         }
 
         [Fact]
