@@ -7,7 +7,7 @@ namespace TALBEFEN
     partial class StateManager
     {
         /// <summary>
-        /// Codes run 0 to 4: menu, select, game, story, end; StateManager.cs adds 5, level done.
+        /// Codes run 0 to 4: menu, select, game, story, end; StateManager.LevelDone.cs adds 5, level done.
         /// </summary>
         const int STATE_MENU = 0;
         const int STATE_SELECT = 1;
