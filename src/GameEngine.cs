@@ -351,7 +351,7 @@ namespace TALBEFEN
                 this.activeLayer.End();
                 
             }
-            else if (stm.state == stm.StateGame() && stm.state == stm.StateGame() && gameReady)
+            else if (stm.state == stm.StateGame() && gameReady)
             {                
                 if (paused)
                 {
