@@ -514,14 +514,13 @@ namespace TALBEFEN
                     this.textLayer.Begin(SpriteSortMode.Deferred, BlendState.AlphaBlend);
 
 
-                    // RECOVER (10) is reused here as the Y position of the text.
-                    nastyFont.DrawString(200, RECOVER, Color.White, "Level");//TEXT
-                    nastyFont.DrawString(375, RECOVER, Color.White, this.level.level.ToString());//TEXT
+                    nastyFont.DrawString(200, 10, Color.White, "Level");//TEXT
+                    nastyFont.DrawString(375, 10, Color.White, this.level.level.ToString());//TEXT
                     
-                    nastyFont.DrawString(this.Window.ClientBounds.Width / 2 - 200, RECOVER, Color.White, "Score");//TEXT
-                    nastyFont.DrawString(this.Window.ClientBounds.Width / 2, RECOVER, Color.White, this.score.ToString());//TEXT
+                    nastyFont.DrawString(this.Window.ClientBounds.Width / 2 - 200, 10, Color.White, "Score");//TEXT
+                    nastyFont.DrawString(this.Window.ClientBounds.Width / 2, 10, Color.White, this.score.ToString());//TEXT
 
-                    this.nastyFont.DrawString(this.Window.ClientBounds.Width - 500, RECOVER, Color.White, "Lives");//TEXT
+                    this.nastyFont.DrawString(this.Window.ClientBounds.Width - 500, 10, Color.White, "Lives");//TEXT
 
                     // Up to five lives are drawn as icons. Beyond that one icon is drawn with an
                     // "x N" count.
@@ -535,7 +534,7 @@ namespace TALBEFEN
                     else
                     {
                         this.textLayer.Draw(this.lifeTexture, new Vector2((this.Window.ClientBounds.Width - 300), 35), Color.White);
-                        this.nastyFont.DrawString(this.Window.ClientBounds.Width - 250, RECOVER, Color.White, "x " + this.ship.lives); //TEXT
+                        this.nastyFont.DrawString(this.Window.ClientBounds.Width - 250, 10, Color.White, "x " + this.ship.lives); //TEXT
                     }
 
 
