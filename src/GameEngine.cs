@@ -1189,8 +1189,8 @@ namespace TALBEFEN
             {
                 Virus virus = this.virii.First.Value;
 
-                // Every virus is always taken off the front and added back at 1143, so this pass
-                // keeps the list order and never removes enemies.
+                // Every virus is always taken off the front and added to newList at the end of the
+                // loop, so this pass keeps the list order and never removes enemies.
                 this.virii.RemoveFirst(); //Add back later.
 
 
