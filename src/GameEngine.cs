@@ -178,38 +178,36 @@ namespace TALBEFEN
 		/// </summary>
 		protected override void LoadContent( )
 		{
-			{
-				this.activeLayer = new SpriteBatch( this.graphics.GraphicsDevice );
-                this.backgroundLayer = new SpriteBatch(this.graphics.GraphicsDevice);
-                this.shotLayer = new SpriteBatch(this.graphics.GraphicsDevice);
-                this.textLayer = new SpriteBatch(this.graphics.GraphicsDevice);
+			this.activeLayer = new SpriteBatch( this.graphics.GraphicsDevice );
+            this.backgroundLayer = new SpriteBatch(this.graphics.GraphicsDevice);
+            this.shotLayer = new SpriteBatch(this.graphics.GraphicsDevice);
+            this.textLayer = new SpriteBatch(this.graphics.GraphicsDevice);
 
-                this.ship1Texture = this.content.Load<Texture2D>("resources/textures/ship1");
-                this.ship2Texture = this.content.Load<Texture2D>("resources/textures/ship2");
-                this.ship3Texture = this.content.Load<Texture2D>("resources/textures/ship3");
-                this.virusTexture = this.content.Load<Texture2D>("resources/textures/virus");
-                this.shot0Texture = this.content.Load<Texture2D>("resources/textures/shot0");
-                this.shot1Texture = this.content.Load<Texture2D>("resources/textures/shot1");
-                this.shot2Texture = this.content.Load<Texture2D>("resources/textures/shot2");
-                this.weap1Texture = this.content.Load<Texture2D>("resources/textures/weap1");
-                this.weap2Texture = this.content.Load<Texture2D>("resources/textures/weap2");
-                this.lifeTexture = this.content.Load<Texture2D>("resources/textures/life");
-                this.selector = this.content.Load<Texture2D>("resources/textures/selector");
+            this.ship1Texture = this.content.Load<Texture2D>("resources/textures/ship1");
+            this.ship2Texture = this.content.Load<Texture2D>("resources/textures/ship2");
+            this.ship3Texture = this.content.Load<Texture2D>("resources/textures/ship3");
+            this.virusTexture = this.content.Load<Texture2D>("resources/textures/virus");
+            this.shot0Texture = this.content.Load<Texture2D>("resources/textures/shot0");
+            this.shot1Texture = this.content.Load<Texture2D>("resources/textures/shot1");
+            this.shot2Texture = this.content.Load<Texture2D>("resources/textures/shot2");
+            this.weap1Texture = this.content.Load<Texture2D>("resources/textures/weap1");
+            this.weap2Texture = this.content.Load<Texture2D>("resources/textures/weap2");
+            this.lifeTexture = this.content.Load<Texture2D>("resources/textures/life");
+            this.selector = this.content.Load<Texture2D>("resources/textures/selector");
 
-                
+            
 
-                this.gameBackground = this.content.Load<Texture2D>("resources/textures/gamebackground");
-                this.titleScreen = this.content.Load<Texture2D>("resources/textures/titlescreenwide");
-                this.selectScreen = this.content.Load<Texture2D>("resources/textures/selectscreenwide");
-                this.storyScreen = this.content.Load<Texture2D>("resources/textures/storyscreenwide");
-                this.pauseScreen = this.content.Load<Texture2D>("resources/textures/pausedscreen");
-                this.gameOverScreen = this.content.Load<Texture2D>("resources/textures/gameoverscreen");
+            this.gameBackground = this.content.Load<Texture2D>("resources/textures/gamebackground");
+            this.titleScreen = this.content.Load<Texture2D>("resources/textures/titlescreenwide");
+            this.selectScreen = this.content.Load<Texture2D>("resources/textures/selectscreenwide");
+            this.storyScreen = this.content.Load<Texture2D>("resources/textures/storyscreenwide");
+            this.pauseScreen = this.content.Load<Texture2D>("resources/textures/pausedscreen");
+            this.gameOverScreen = this.content.Load<Texture2D>("resources/textures/gameoverscreen");
 
-                nastyFont = new BitmapFont("resources/fonts/alba.xml");
-                nastyFont.Reset(graphics.GraphicsDevice);
-                
+            nastyFont = new BitmapFont("resources/fonts/alba.xml");
+            nastyFont.Reset(graphics.GraphicsDevice);
+            
 
-			}
 		}
 
 		/// <summary>
@@ -218,9 +216,7 @@ namespace TALBEFEN
 		/// </summary>
 		protected override void UnloadContent( )
 		{
-			{
-				this.content.Unload( );
-			}
+			this.content.Unload( );
 		}
 
 		/// <summary>
