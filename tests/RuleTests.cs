@@ -4,7 +4,7 @@ using Xunit;
 
 namespace TALBEFEN.Tests
 {
-    /// <summary>The rules the jobs rest on: a hunting virus's heading and where a shot starts.</summary>
+    /// <summary>The rules play rests on: a hunting virus's heading and where a shot starts.</summary>
     public class RuleTests
     {
         // Headings follow the game's convention: rot 0 is up the screen, velocity (sin, -cos).

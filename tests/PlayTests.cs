@@ -7,8 +7,8 @@ using Xunit;
 
 namespace TALBEFEN.Tests
 {
-    /// <summary>One test a job of JOBS.md, each played through the keyboard.</summary>
-    public class JobTests
+    /// <summary>The game played through the keyboard, one test a part of it.</summary>
+    public class PlayTests
     {
         static readonly Color Title = new Color(30, 40, 90), Selector = new Color(255, 215, 0),
             Life = new Color(255, 80, 80), Paused = new Color(110, 110, 110), GameOver = new Color(140, 20, 20);
